@@ -8,7 +8,7 @@ using System.Web.SessionState;
 using System.Data.OleDb;
 using Wuqi.Webdiyer;
 using System.Web.UI.Design;
-public partial class admin_UserList : BasePage_Vip
+public partial class Vip_JiangJinList : BasePage_Vip
 {
     Database db = new Database();
     protected void Page_Load(object sender, EventArgs e)
@@ -37,7 +37,7 @@ public partial class admin_UserList : BasePage_Vip
                
         int count = 0;
 
-        gridview1.DataSource = db.RunProcGetDataView("select * from jiangjin "+strWhere+" and userId="+int.Parse(Session["userId"].ToString())+" order by adddate desc,id desc", Pager1.PageSize * (Pager1.CurrentPageIndex - 1), Pager1.PageSize, out count);
+        gridview1.DataSource = db.RunProcGetDataView("select * from jiangjin "+strWhere+" and userId="+int.Parse(Session["userId"].ToString())+" order by adddate desc,id desc", Pager1.PageSize * (Pager1.CurrentPageIndex - 1), Pager1.PageSize, ref count);
         gridview1.DataKeyNames = new string[] { "id" };
         gridview1.DataBind();
 

@@ -2,7 +2,7 @@ using System;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 
-public partial class admin_UserList : System.Web.UI.Page
+public partial class admin_MailList : System.Web.UI.Page
 {
     Database db = new Database();
 
@@ -26,7 +26,7 @@ public partial class admin_UserList : System.Web.UI.Page
         // Rows skipped are PageSize times the zero-based page; CurrentPageIndex starts at 1, so
         // with PageSize 10, page 3 skips 20. The total count comes back through num so the pager
         // can size itself.
-        gridview1.DataSource = db.RunProcGetDataView("select * from MailBox where sender='系统管理员' order by id desc", Pager1.PageSize * (Pager1.CurrentPageIndex - 1), Pager1.PageSize, out num);
+        gridview1.DataSource = db.RunProcGetDataView("select * from MailBox where sender='系统管理员' order by id desc", Pager1.PageSize * (Pager1.CurrentPageIndex - 1), Pager1.PageSize, ref num);
         gridview1.DataKeyNames = new string[] { "id" };
         gridview1.DataBind();
         Pager1.RecordCount = num;

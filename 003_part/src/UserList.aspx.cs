@@ -9,7 +9,7 @@ using System.Web.UI.HtmlControls;
 using System.Data.OleDb;
 using System.Collections.Generic;
 
-public partial class admin_UserList : BasePage_Vip
+public partial class Vip_UserList : BasePage_Vip
 {
     Database db = new Database();
     ConfigInfo config = ConfigInfo.Read(1);

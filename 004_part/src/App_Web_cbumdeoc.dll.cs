@@ -18,7 +18,7 @@ public class logout : System.Web.UI.Page, System.Web.SessionState.IRequiresSessi
         }
     }
 }
-public class admin_UserList : BasePage_Vip, System.Web.SessionState.IRequiresSessionState {
+public class Vip_MailSent : BasePage_Vip, System.Web.SessionState.IRequiresSessionState {
     protected global::System.Web.UI.WebControls.GridView gridview1;
     protected global::Wuqi.Webdiyer.AspNetPager Pager1;
     protected global::System.Web.UI.HtmlControls.HtmlForm form1;
@@ -59,7 +59,7 @@ public class admin_UserList : BasePage_Vip, System.Web.SessionState.IRequiresSes
         }
     }
 }
-public class admin_ConfigSet : BasePage_Vip, System.Web.SessionState.IRequiresSessionState {
+public class Vip_MailAdd : BasePage_Vip, System.Web.SessionState.IRequiresSessionState {
     protected global::System.Web.UI.WebControls.TextBox tb_sender;
     protected global::System.Web.UI.WebControls.TextBox tb_username;
     protected global::System.Web.UI.WebControls.TextBox tb_subject;

@@ -17,7 +17,7 @@ using Wuqi.Webdiyer;
 /// Admin list of each member's payouts for one settlement period. It has a member filter, overall
 /// totals and a spreadsheet export.
 /// </summary>
-public class admin_UserList : System.Web.UI.Page
+public class admin_JieSuanList : System.Web.UI.Page
 {
     protected Label lb_title;
     protected LinkButton toExcell;

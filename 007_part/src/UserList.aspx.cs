@@ -6,7 +6,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 
-public partial class admin_UserList : System.Web.UI.Page
+public partial class admin_JiangJinTotal : System.Web.UI.Page
 {
     private Database db = new Database();
     protected void Page_Load(object sender, EventArgs e)

@@ -4,7 +4,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 
-public partial class admin_UserList : BasePage_Vip
+public partial class Vip_HuiKuan : BasePage_Vip
 {
     Database db = new Database();
     protected void Page_Load(object sender, EventArgs e)

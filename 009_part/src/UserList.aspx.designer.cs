@@ -1,4 +1,4 @@
-public partial class admin_UserList
+public partial class Vip_HuiKuan
 {
     protected global::System.Web.UI.WebControls.GridView gridview1;
     protected global::Wuqi.Webdiyer.AspNetPager Pager1;

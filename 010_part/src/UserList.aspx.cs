@@ -8,7 +8,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using inc;
 
-public partial class admin_UserList : BasePage_Admin
+public partial class admin_BuDanList : BasePage_Admin
 {
     private Database db = new Database();
     private ConfigInfo config = ConfigInfo.Read(1);

@@ -5,7 +5,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 
-public partial class SinglePageView : System.Web.UI.Page
+public partial class InfoList : System.Web.UI.Page
 {
     protected Repeater rp_article;
     protected Wuqi.Webdiyer.AspNetPager Pager1;
@@ -47,7 +47,7 @@ public partial class SinglePageView : System.Web.UI.Page
         int count = 0;
         // Skip value is PageSize * (CurrentPageIndex - 1), so page 1 starts at row 0 and page 3
         // with PageSize 10 starts at row 20; count receives the total match count across pages.
-        rp_article.DataSource = db.RunProcGetDataView("select * from Article where sortId=" + sId + " or sortId in(select id from infosort where pid=" + sId + ") order by id desc", Pager1.PageSize * (Pager1.CurrentPageIndex - 1), Pager1.PageSize, out count);
+        rp_article.DataSource = db.RunProcGetDataView("select * from Article where sortId=" + sId + " or sortId in(select id from infosort where pid=" + sId + ") order by id desc", Pager1.PageSize * (Pager1.CurrentPageIndex - 1), Pager1.PageSize, ref count);
         rp_article.DataBind();
         Pager1.RecordCount = count;
         Title = sortName;

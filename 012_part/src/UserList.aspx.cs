@@ -6,7 +6,7 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 
-public partial class admin_UserList : System.Web.UI.Page
+public partial class admin_JiangJinList : System.Web.UI.Page
 {
     Database db = new Database();
     protected void Page_Load(object sender, EventArgs e)

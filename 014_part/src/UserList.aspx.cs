@@ -10,7 +10,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 
-public partial class admin_UserList : System.Web.UI.Page
+public partial class admin_JieSuanEdit : System.Web.UI.Page
 {
     Database db = new Database();
   
@@ -61,7 +61,7 @@ public partial class admin_UserList : System.Web.UI.Page
         int totalcount = 0;
         // Skips PageSize times the pages before the current one, so page 3 with a page size of 20
         // skips 40 rows. The sort puts the highest paid amount first, with id breaking ties.
-        gridview1.DataSource = db.RunProcGetDataView("select B.truename as truename,B.kaihuAccount as BankAccount, A.* from JieSuan as A,Member as B " + strWhere + " and A.userId=B.id order by A.shijiang desc, A.id desc", Pager1.PageSize * (Pager1.CurrentPageIndex - 1), Pager1.PageSize, out totalcount);
+        gridview1.DataSource = db.RunProcGetDataView("select B.truename as truename,B.kaihuAccount as BankAccount, A.* from JieSuan as A,Member as B " + strWhere + " and A.userId=B.id order by A.shijiang desc, A.id desc", Pager1.PageSize * (Pager1.CurrentPageIndex - 1), Pager1.PageSize, ref totalcount);
         gridview1.DataKeyNames = new string[] { "id" };
         gridview1.DataBind();
         // Set after binding, so the pager shows page links based on the full match count.

@@ -1,4 +1,4 @@
-public partial class admin_UserList
+public partial class admin_JieSuan
 {
     protected global::System.Web.UI.HtmlControls.HtmlForm form1;
     protected global::System.Web.UI.WebControls.TextBox newJieSuanDate;
