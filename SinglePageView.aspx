@@ -1,0 +1,11 @@
+<%@ Page Language="C#" Inherits="SinglePageView" %>
+<!DOCTYPE html>
+<html>
+<head runat="server"><meta charset="utf-8" /></head>
+<body>
+<p><a href="Default.aspx">首页</a> &gt; <%= Server.HtmlEncode(pSortName) %> &gt; <%= Server.HtmlEncode(sortName) %></p>
+<h1><%= Server.HtmlEncode(articleTitle) %></h1>
+<p><%= articleDate %></p>
+<div><%= articleContent %></div>
+</body>
+</html>
