@@ -57,7 +57,6 @@ public class admin_JieSuanList : System.Web.UI.Page
     }
     public void BindData()
     {
-        this.toExcell.Visible = false;
         string strWhere = " where 1=1 ";
         if (Request["id"] != null && Request["id"] != "")
         {
