@@ -31,7 +31,7 @@ dotnet build Site.csproj -nologo -v q
 
 # Stop what an earlier start left running.
 [ -f "$run/nginx.pid" ] && nginx -c "$run/nginx.conf" -s stop 2>/dev/null || true
-pkill -f "fastcgi-mono-server4.exe /applications=/:$root " 2>/dev/null || true
+pkill -f "fastcgi-mono-server4.exe .*/socket=tcp:127.0.0.1:9000" 2>/dev/null || true
 sleep 1
 
 cat > "$run/nginx.conf" <<NGINX
