@@ -102,11 +102,11 @@ public static class Db
     }
 
     /// <summary>
-    /// Each bonus row as "user type amount", in id order.
+    /// Each bonus row as "user type amount", by member id, then in the order paid.
     /// </summary>
     public static string Bonuses()
     {
-        return Value<string>("select string_agg(username||' '||jiangjinType||' '||jinE, ', ' order by id) from jiangjin");
+        return Value<string>("select string_agg(username||' '||jiangjinType||' '||jinE, ', ' order by userId, id) from jiangjin");
     }
 }
 

@@ -37,7 +37,7 @@ public class VipTests : SiteTest
         Assert.Equal("3620 11 3 1760", Db.Value<string>("select dianZiBi||' '||cQu||' '||jiBie||' '||jiangJin from Member where id=$1", m1));
         Assert.Equal("11 3 220", Db.Value<string>("select aQu||' '||jiBie||' '||jiangJin from Member where id=1"));
         Assert.Equal("m1 -6380 3620 审核会员：p1", Db.Value<string>("select userName||' '||money||' '||yuE||' '||remark from Caiwu"));
-        Assert.Equal("m1 推荐奖 1240, m1 直接奖 200, m1 间接奖 240, m1 返还奖 80, root 间接奖 360, root 返还奖 -140", Db.Bonuses());
+        Assert.Equal("root 间接奖 360, root 返还奖 -140, m1 推荐奖 1240, m1 直接奖 200, m1 间接奖 240, m1 返还奖 80", Db.Bonuses());
     }
 
     [Fact]
