@@ -50,7 +50,8 @@ public class Site
     {
         Response = response;
         Url = response.RequestMessage.RequestUri;
-        return Page = response.Content.ReadAsStringAsync().Result;
+        // The site writes UTF-8, and its spreadsheet export UTF-7, which is ASCII.
+        return Page = System.Text.Encoding.UTF8.GetString(response.Content.ReadAsByteArrayAsync().Result);
     }
 
     public Site LogIn(string area, string user, string password)
