@@ -1,6 +1,4 @@
 using System;
-using System.Collections.Generic;
-
 /// <summary>
 /// An article of a section.
 /// </summary>
@@ -20,7 +18,6 @@ public class ArticleInfo : TableRow
 
     public static ArticleInfo Read(int id)
     {
-        List<object[]> rows = ReadRows(Table, Columns, "where id=?", id);
-        return rows.Count == 0 ? null : new ArticleInfo(rows[0]);
+        return ReadById(Table, Columns, id, row => new ArticleInfo(row));
     }
 }

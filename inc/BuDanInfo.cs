@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-
 namespace inc
 {
     /// <summary>
@@ -21,8 +19,7 @@ namespace inc
 
         public static BuDanInfo Read(int id)
         {
-            List<object[]> rows = ReadRows(Table, Columns, "where id=?", id);
-            return rows.Count == 0 ? null : new BuDanInfo(rows[0]);
+            return ReadById(Table, Columns, id, row => new BuDanInfo(row));
         }
     }
 }

@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-
 /// <summary>
 /// The site settings: the amount of one unit, the tax, the bonus amounts ('|'-separated lists),
 /// and whether the member area is closed, with the text shown meanwhile.
@@ -25,8 +23,7 @@ public class ConfigInfo : TableRow
 
     public static ConfigInfo Read(int id)
     {
-        List<object[]> rows = ReadRows(Table, Columns, "where id=?", id);
-        return rows.Count == 0 ? null : new ConfigInfo(rows[0]);
+        return ReadById(Table, Columns, id, row => new ConfigInfo(row));
     }
 
     public void Update()

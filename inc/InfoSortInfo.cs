@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-
 /// <summary>
 /// A section of the public site: its name, its parent section (0 for none) and the module that
 /// keeps its content.
@@ -19,7 +17,6 @@ public class InfoSortInfo : TableRow
 
     public static InfoSortInfo Read(int id)
     {
-        List<object[]> rows = ReadRows(Table, Columns, "where id=?", id);
-        return rows.Count == 0 ? null : new InfoSortInfo(rows[0]);
+        return ReadById(Table, Columns, id, row => new InfoSortInfo(row));
     }
 }

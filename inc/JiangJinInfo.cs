@@ -1,6 +1,4 @@
 using System;
-using System.Collections.Generic;
-
 /// <summary>
 /// One bonus paid to a member (userId) for another member (fromId): its type, amount (jinE),
 /// the amount paid out (shiJiang) and its date.
@@ -18,8 +16,7 @@ public class JiangJinInfo : TableRow
 
     public static JiangJinInfo Read(int id)
     {
-        List<object[]> rows = ReadRows(Table, Columns, "where id=?", id);
-        return rows.Count == 0 ? null : new JiangJinInfo(rows[0]);
+        return ReadById(Table, Columns, id, row => new JiangJinInfo(row));
     }
 
     public void Update()

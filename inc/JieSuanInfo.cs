@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-
 /// <summary>
 /// What one member is paid for one settlement period: each bonus, the total, the tax and the
 /// amount paid out.
@@ -24,8 +22,7 @@ public class JieSuanInfo : TableRow
 
     public static JieSuanInfo Read(int id)
     {
-        List<object[]> rows = ReadRows(Table, Columns, "where id=?", id);
-        return rows.Count == 0 ? null : new JieSuanInfo(rows[0]);
+        return ReadById(Table, Columns, id, row => new JieSuanInfo(row));
     }
 
     public void Update()

@@ -51,8 +51,7 @@ public class MemberInfo : TableRow
     /// </summary>
     public static MemberInfo Read(int id)
     {
-        List<object[]> rows = ReadRows(Table, Columns, "where id=?", id);
-        return rows.Count == 0 ? null : new MemberInfo(rows[0]);
+        return ReadById(Table, Columns, id, row => new MemberInfo(row));
     }
 
     public static List<MemberInfo> ReadList(string where)

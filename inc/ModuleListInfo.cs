@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-
 /// <summary>
 /// A content module: the table that holds the content of its sections, keyed by sortId.
 /// </summary>
@@ -16,7 +14,6 @@ public class ModuleListInfo : TableRow
 
     public static ModuleListInfo Read(int id)
     {
-        List<object[]> rows = ReadRows(Table, Columns, "where id=?", id);
-        return rows.Count == 0 ? null : new ModuleListInfo(rows[0]);
+        return ReadById(Table, Columns, id, row => new ModuleListInfo(row));
     }
 }

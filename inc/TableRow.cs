@@ -37,6 +37,15 @@ public abstract class TableRow
         return rows;
     }
 
+    /// <summary>
+    /// The row with that id, made into a row object by make, or null where there is none.
+    /// </summary>
+    protected static T ReadById<T>(string table, string columns, int id, Func<object[], T> make) where T : class
+    {
+        List<object[]> rows = ReadRows(table, columns, "where id=?", id);
+        return rows.Count == 0 ? null : make(rows[0]);
+    }
+
     protected static void DeleteRow(string table, int id)
     {
         new Database().RunNonQurey("delete from " + table + " where id=?", id);

@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-
 /// <summary>
 /// The public site's name and footer text.
 /// </summary>
@@ -17,7 +15,6 @@ public class WebconfigInfo : TableRow
 
     public static WebconfigInfo Read(int id)
     {
-        List<object[]> rows = ReadRows(Table, Columns, "where id=?", id);
-        return rows.Count == 0 ? null : new WebconfigInfo(rows[0]);
+        return ReadById(Table, Columns, id, row => new WebconfigInfo(row));
     }
 }
