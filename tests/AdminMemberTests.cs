@@ -17,6 +17,7 @@ public class AdminMemberTests : SiteTest
         string page = site.Admin().Open("admin/UserEdit.aspx?guanli=g1&fenzhi=3");
         Assert.Contains("value=\"g1\" name=\"tb_guanLiRen\"", page);
         Assert.Contains("<option selected=\"selected\" value=\"3\">C区</option>", page);
+        Assert.DoesNotContain("999999", page);
         Assert.Contains("注册成功", Register("new1", "root", "g1", "3"));
         Assert.Equal("1,2, 2,3, 3 3 0 11 root g1 999999 中国建设银行 139", Db.Value<string>(
             "select concat_ws(' ',userPath,userFenZhi,userLevel,fenZhi,status,setMealId,tuiJianRen,guanLiRen,password,kaihuBank,mobile) from Member where guanLiId=$1", g1));
@@ -53,6 +54,13 @@ public class AdminMemberTests : SiteTest
         Assert.Equal("1 2", Db.Value<string>("select status||' '||jiBie from Member where id=$1", n1));
         Assert.Equal("6 2 1080", Db.Value<string>("select bQu||' '||jiBie||' '||jiangJin from Member where id=$1", g1));
         Assert.Equal("6 3 220", Db.Value<string>("select aQu||' '||jiBie||' '||jiangJinAll from Member where id=1"));
+        int last = n1;
+        Assert.False(Db.LeavesConnectionsOpen(() =>
+        {
+            last = Db.AddMember("c" + last, last, 1, 1, 0);
+            site.Open("admin/UserList.aspx");
+            site.Event("gridview1", "Update$0");
+        }));
     }
 
     [Fact]
@@ -84,6 +92,40 @@ public class AdminMemberTests : SiteTest
         Assert.Equal("2 900", Db.Value<string>("select aQu||' '||jiangJin from Member where id=1"));
         site.Event("gridview1", "Delete$0");
         Assert.Equal("1 1", Db.Value<string>("select string_agg(id||' '||flag, ',') from Budan"));
+
+        // From 6 to 12 crosses 11 without landing on it.
+        Db.Exec("insert into Budan(userId,danShu) values($1,6)", m);
+        site.Open("admin/BuDanList.aspx");
+        site.Event("gridview1", "Update$0");
+        Assert.Equal(1500, Db.Value<int>("select sum(jinE) from jiangjin where jiangjinType='推荐奖'"));
+        Assert.False(Db.LeavesConnectionsOpen(() =>
+        {
+            Db.Exec("insert into Budan(userId,danShu) values($1,1)", m);
+            site.Open("admin/BuDanList.aspx");
+            site.Event("gridview1", "Update$0");
+        }));
+    }
+
+    [Fact]
+    public void TwoConfirmationsOfAnOrderAtOnceAddItOnce()
+    {
+        int m = Db.AddMember("m", 1, 1, 4, 1, 1);
+        Db.Exec("insert into Budan(userId,danShu) values($1,2)", m);
+        Site first = site.Admin(), second = new Site().Admin();
+        first.Open("admin/BuDanList.aspx");
+        second.Open("admin/BuDanList.aspx");
+        using (var conn = new Npgsql.NpgsqlConnection(Db.Connection))
+        {
+            conn.Open();
+            var hold = conn.BeginTransaction();
+            // The member's row is held, so that both confirmations are under way before either ends.
+            new Npgsql.NpgsqlCommand("select id from Member where id=" + m + " for update", conn, hold).ExecuteNonQuery();
+            var both = new[] { first, second }.Select(s => Task.Run(() => s.Event("gridview1", "Update$0"))).ToArray();
+            Thread.Sleep(1000);
+            hold.Commit();
+            Task.WaitAll(both);
+        }
+        Assert.Equal("6 750", Db.Value<string>("select setMealId||' '||(select sum(jinE) from jiangjin where jiangjinType='推荐奖') from Member where id=$1", m));
     }
 
     [Fact]
@@ -111,5 +153,11 @@ public class AdminMemberTests : SiteTest
         Assert.Contains("奖金总额：139", site.Page);
         Assert.DoesNotContain("<td>root</td>", site.Submit("tb_username=m1", "bt_search=查询"));
         Assert.Contains("奖金总额：132", site.Page);
+        Assert.DoesNotContain("奖金总额", new Site { Page = site.Page, Url = site.Url }.Submit("tb_username=", "bt_search=查询"));
+
+        Db.Exec("insert into jiangjin(userId,userName,jiangjinType,jinE,shiJiang,addDate) select 2,'m1','推荐奖',1,1,'2026-01-01'::date+g from generate_series(1,10) g");
+        site.Submit("tb_username=", "bt_search=查询");
+        site.Event("Pager1", "2");
+        Assert.Contains("<td>root</td>", site.Submit("tb_username=root", "bt_search=查询"));
     }
 }

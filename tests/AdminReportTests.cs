@@ -1,4 +1,3 @@
-using System.Text;
 using Xunit;
 
 public class AdminReportTests : SiteTest
@@ -47,11 +46,6 @@ public class AdminReportTests : SiteTest
         Db.Exec("insert into JieSuan(jieSuanId,userId,userName,zongJiang,kouShui,shiJiang) values(1,2,'m1',100,10,90),(2,2,'m1',200,20,180),(2,3,'m2',300,30,270)");
     }
 
-    private static string Export(string page)
-    {
-        return Encoding.UTF7.GetString(Encoding.ASCII.GetBytes(page));
-    }
-
     [Fact]
     public void PayoutListFiltersByPeriodAndNameWithTotalsAndExport()
     {
@@ -63,7 +57,9 @@ public class AdminReportTests : SiteTest
         Assert.Contains("(第 <font color=red>2</font> 期 结算时间段为:2026/12/1至2026/12/31)", page);
         Assert.DoesNotContain("<td>90</td>", page);
         Assert.DoesNotContain("<td>m2</td>", site.Submit("tb_username=m1", "bt_search=查询"));
-        string sheet = Export(site.Event("toExcell", ""));
+        string sheet = site.Event("toExcell", "");
+        Assert.Equal("第2期(2026年12月31日)动态奖金.xls", site.Response.Content.Headers.ContentDisposition.FileNameStar);
+        Assert.Single(site.Response.Content.Headers.GetValues("Content-Disposition"));
         Assert.Contains("<td>会员号</td><td>报单中心</td><td>开户名</td><td>开户行</td><td>银行账号</td><td>开户地址</td><td>总奖</td><td>实发奖</td>", sheet);
         Assert.Contains("<td>m2</td>", sheet);
         Assert.DoesNotContain("<td>90</td>", sheet);
@@ -80,7 +76,9 @@ public class AdminReportTests : SiteTest
         Assert.Contains("修改成功", site.Event("gridview1", "Update$0", row + "cengpengjiang=1", row + "liangpengjiang=2", row + "baodanjiang=3",
             row + "tuidianjiang=4", row + "dianweijiang=5", row + "zongjiang=15", row + "koushui=1.5", row + "shijiang=13.5"));
         Assert.Equal("1 2 3 4 5 15 1.5 13.5", Db.Value<string>("select concat_ws(' ',cengPengJiang,liangPengJiang,baoDanJiang,tuiJianJiang,dianWeiJiang,zongJiang,kouShui,shiJiang) from JieSuan where userName='m2'"));
-        Assert.Contains("<td>m2</td><td>&nbsp;</td><td>m2</td><td>中国银行</td>", Export(site.Event("toExcell", "")));
+        Assert.Contains("<td>m2</td><td>&nbsp;</td><td>m2</td><td>中国银行</td>", site.Event("toExcell", ""));
+        Assert.Equal("动态奖金总账.xls", site.Response.Content.Headers.ContentDisposition.FileNameStar);
+        Assert.Single(site.Response.Content.Headers.GetValues("Content-Disposition"));
     }
 
     [Fact]

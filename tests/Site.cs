@@ -15,6 +15,11 @@ public class Site
         BaseAddress = new Uri("http://127.0.0.1:8080/")
     };
 
+    static Site()
+    {
+        System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance);
+    }
+
     public string Page = "";
     public Uri Url;
 
@@ -50,8 +55,8 @@ public class Site
     {
         Response = response;
         Url = response.RequestMessage.RequestUri;
-        // The site writes UTF-8, and its spreadsheet export UTF-7, which is ASCII.
-        return Page = System.Text.Encoding.UTF8.GetString(response.Content.ReadAsByteArrayAsync().Result);
+        // The site writes UTF-8, and its spreadsheet export GB2312, each as its charset says.
+        return Page = response.Content.ReadAsStringAsync().Result;
     }
 
     public Site LogIn(string area, string user, string password)
@@ -71,7 +76,7 @@ public class Site
 /// </summary>
 public static class Db
 {
-    private const string Connection = "Host=127.0.0.1;Database=enterprise;Username=enterprise;Password=enterprise";
+    public const string Connection = "Host=127.0.0.1;Database=enterprise;Username=enterprise;Password=enterprise";
 
     public static void Reset()
     {
@@ -90,6 +95,18 @@ public static class Db
     }
 
     public static void Exec(string sql, params object[] args) => Value<object>(sql, args);
+
+    /// <summary>
+    /// Repeats a step more times than the site has connections open, and tells whether that left
+    /// more open: a connection that a step never closes is never used again.
+    /// </summary>
+    public static bool LeavesConnectionsOpen(Action step)
+    {
+        string sql = "select count(*) from pg_stat_activity where datname='enterprise' and pid<>pg_backend_pid()";
+        int open = Value<int>(sql);
+        for (int i = 0; i <= open; i++) step();
+        return Value<int>(sql) > open;
+    }
 
     /// <summary>
     /// Places a member (password pw) under the parent on a branch, as registration does, with

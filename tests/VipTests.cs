@@ -11,6 +11,7 @@ public class VipTests : SiteTest
         Assert.Contains("<span id=\"lb_Bt\"><a href='?id=" + m1 + "'>m1</a>", page);
         Assert.Contains("<a href=\"UserEdit.aspx?guanli=root&fenzhi=1\">注册新会员</a>", page);
         Assert.Contains("会员号：m1 级别：银牌直属网点 认购：6单", site.Open("vip/NetworkList.aspx?id=" + m1));
+        Assert.DoesNotContain("会员号：root", new Site().Member("m1").Open("vip/NetworkList.aspx?id=1"));
     }
 
     [Fact]
@@ -38,6 +39,19 @@ public class VipTests : SiteTest
         Assert.Equal("11 3 220", Db.Value<string>("select aQu||' '||jiBie||' '||jiangJin from Member where id=1"));
         Assert.Equal("m1 -6380 3620 审核会员：p1", Db.Value<string>("select userName||' '||money||' '||yuE||' '||remark from Caiwu"));
         Assert.Equal("root 间接奖 360, root 返还奖 -140, m1 推荐奖 1240, m1 直接奖 200, m1 间接奖 240, m1 返还奖 80", Db.Bonuses());
+
+        // m1 reaches 193 units of the 200 that the gold dividend needs.
+        Db.Exec("update Member set aQu=160, dianZiBi=100000 where id=$1", m1);
+        int last = Db.AddMember("p2", m1, 1, 11, 0);
+        site.Open("vip/UserList.aspx");
+        Assert.Contains("审核成功", site.Event("gridview1", "Update$0"));
+        Assert.Equal(0, Db.Value<int>("select count(*) from jiangjin where jiangjinType='分红奖'"));
+        Assert.False(Db.LeavesConnectionsOpen(() =>
+        {
+            last = Db.AddMember("c" + last, last, 1, 1, 0);
+            site.Open("vip/UserList.aspx");
+            site.Event("gridview1", "Update$0");
+        }));
     }
 
     [Fact]
@@ -78,6 +92,7 @@ public class VipTests : SiteTest
         Assert.DoesNotContain(".addNode(\"q1\"", site.Submit("tb_cengshu=1", "bt_show=查看"));
         Assert.Contains("此用户不是您的下线", site.Submit("tb_username=root", "bt_show=查看"));
         Assert.Contains("无此用户", site.Submit("tb_username=nobody", "bt_show=查看"));
+        Assert.False(Db.LeavesConnectionsOpen(() => site.Submit("tb_username=root", "bt_show=查看")));
     }
 
     [Fact]
@@ -109,6 +124,8 @@ public class VipTests : SiteTest
         string page = site.Submit("tb_jine=580.5", "ddl_bankType=中国银行", "tb_tradeNo=T1", "tb_remark=汇款", "bt_update=申报");
         Assert.Contains("添加成功", page);
         Assert.Matches("<td>580.5</td><td>中国银行</td><td>T1</td><td>汇款</td>(.|\\n)*<td>T0</td>", page);
+        Assert.Contains("金额格式错误", site.Submit("tb_jine=", "ddl_bankType=中国银行", "tb_tradeNo=T2", "tb_remark=", "bt_update=申报"));
+        Assert.Equal(2, Db.Value<int>("select count(*) from huikuang"));
     }
 
     [Fact]

@@ -17,17 +17,17 @@ public partial class Vip_NetworkList : BasePage_Vip
     public void BindData()
     {
         MemberInfo mi;
-        
+        int id;
         if (Request["id"] != null && Request["id"].Length > 0)
         {
-           mi= MemberInfo.Read(int.Parse(Request["id"]));
+           mi= int.TryParse(Request["id"], out id) ? MemberInfo.Read(id) : null;
         }
         else
         {
            mi= MemberInfo.Read(int.Parse(Session["userId"].ToString()));
         }
 
-        if (mi == null)
+        if (mi == null || (mi.Id.ToString() != Session["userId"].ToString() && Array.IndexOf(mi.UserPath.Split(','), Session["userId"].ToString()) < 0))
             return;
 
         string guanli = HttpUtility.UrlEncode(mi.UserName);

@@ -125,6 +125,7 @@ public partial class Vip_UserList : BasePage_Vip
             {
                 Response.Write(ex.ToString());
                 transaction.Rollback();
+                conn.Close();
                 Page.ClientScript.RegisterStartupScript(this.GetType(), "Ok", "alert('审核失败！');", true);
                 return;
             }
@@ -132,10 +133,12 @@ public partial class Vip_UserList : BasePage_Vip
         }
         catch
         {
+            Page.ClientScript.RegisterStartupScript(this.GetType(), "Ok", "alert('审核失败！');", true);
+            return;
         }
 
         DataView topDt = db.RunProcGetDataView("select top 5 * from Member where id in(" + user.UserPath.TrimEnd(',') + ") order by userLevel desc");
-        DataView lvDataView = db.RunProcGetDataView("select top 3 * from member where id in(" + user.UserPath.TrimEnd(',') + ") and (setMealId+Aqu+Bqu+Cqu+Dqu+Equ+Fqu+" + user.SetMealId + ")>=200 order by userLevel");
+        DataView lvDataView = db.RunProcGetDataView("select top 3 * from member where id in(" + user.UserPath.TrimEnd(',') + ") and (setMealId+Aqu+Bqu+Cqu+Dqu+Equ+Fqu)>=200 order by userLevel");
 
         try
         {
@@ -300,9 +303,11 @@ public partial class Vip_UserList : BasePage_Vip
                 transaction.Rollback();
                 Page.ClientScript.RegisterStartupScript(this.GetType(), "Ok", "alert('奖金结算失败！');", true);
             }
+            conn.Close();
         }
         catch
         {
+            Page.ClientScript.RegisterStartupScript(this.GetType(), "Ok", "alert('奖金结算失败！');", true);
         }
         BindData();
     }

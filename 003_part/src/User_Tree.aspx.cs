@@ -24,7 +24,7 @@ public partial class Vip_tree : BasePage_Vip
     public void BindData()
     {
         int cengshu = 5;
-        int.TryParse(tb_cengshu.Text, out cengshu);
+        if (!int.TryParse(tb_cengshu.Text, out cengshu)) cengshu = 5;
         if (tb_username.Text.Trim().Length == 0)
         {
             sb.Remove(0, sb.Length);
@@ -47,6 +47,7 @@ public partial class Vip_tree : BasePage_Vip
                 if (!isSelf)
                 {
                     Page.ClientScript.RegisterStartupScript(this.GetType(), "none", "alert('此用户不是您的下线，不能查看！');location.href='tree.aspx';", true);
+                    dr.Close();
                     return;
                 }
                 sb.Remove(0, sb.Length);

@@ -17,7 +17,7 @@ using Wuqi.Webdiyer;
 /// Admin list of each member's payouts for one settlement period. It has a member filter, overall
 /// totals and a spreadsheet export.
 /// </summary>
-public class admin_JieSuanList : System.Web.UI.Page
+public class admin_JieSuanList : BasePage_Admin
 {
     protected Label lb_title;
     protected LinkButton toExcell;
@@ -123,8 +123,8 @@ public class admin_JieSuanList : System.Web.UI.Page
         HttpContext.Current.Response.Clear();
         Response.Buffer = true;
         Response.Charset = "GB2312";
-        Response.ContentEncoding = System.Text.Encoding.UTF7;
-        Response.AppendHeader("Content-Disposition", "attachment;filename=" + fileName + ".xls");
+        Response.ContentEncoding = System.Text.Encoding.GetEncoding("GB2312");
+        Response.AppendHeader("Content-Disposition", "attachment;filename*=UTF-8''" + Uri.EscapeDataString(fileName + ".xls"));
         StringWriter stringWrite = new StringWriter();
         System.Web.UI.HtmlTextWriter htmlWrite = new HtmlTextWriter(stringWrite);
         DataGrid DataGrid1 = new DataGrid();
@@ -133,13 +133,13 @@ public class admin_JieSuanList : System.Web.UI.Page
         // The grid is rendered as an HTML table and sent under an .xls name, which spreadsheet
         // programs open.
         DataGrid1.RenderControl(htmlWrite);
-        HttpContext.Current.Response.AddHeader("content-disposition", "attachment;filename=" + HttpUtility.UrlEncode(""));
         HttpContext.Current.Response.Write(stringWrite.ToString());
         // Ending the response stops the normal page markup from being appended to the file.
         HttpContext.Current.Response.End();
     }
     protected void bt_search_Click(object sender, EventArgs e)
     {
+        this.Pager1.CurrentPageIndex = 1;
         this.BindData();
     }
 }

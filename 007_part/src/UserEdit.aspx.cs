@@ -21,10 +21,6 @@ public partial class admin_UserEdit : BasePage_Admin
 
     public void BindData()
     {
-        tb_password.Attributes.Add("value", "999999");
-        tb_passwordA.Attributes.Add("value", "999999");
-        tb_passwordB.Attributes.Add("value", "999999");
-
         if (Request["guanli"] != null && Request["guanli"]!="")
         {
             tb_guanLiRen.Text = Request["guanli"];

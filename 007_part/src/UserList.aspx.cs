@@ -6,7 +6,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 
-public partial class admin_JiangJinTotal : System.Web.UI.Page
+public partial class admin_JiangJinTotal : BasePage_Admin
 {
     private Database db = new Database();
     protected void Page_Load(object sender, EventArgs e)
@@ -51,6 +51,7 @@ public partial class admin_JiangJinTotal : System.Web.UI.Page
    
     protected void bt_search_Click(object sender, EventArgs e)
     {
+        Pager1.CurrentPageIndex = 1;
         this.BindData();
     }
     protected void pager1_PageChanged(object src, EventArgs e)

@@ -488,6 +488,7 @@ public partial class admin_UserList : BasePage_Admin
                 addJiangJin(cmd, int.Parse(dv5[i]["Id"].ToString()), dv5[i]["username"].ToString(), mi.Id, mi.UserName, "金级分红", double.Parse(dv5[i]["b3"].ToString()), "", addDate);
             }
         }
+        con.Close();
 
         #endregion
 

@@ -46,9 +46,15 @@ public partial class Vip_HuiKuan : BasePage_Vip
     }
     protected void bt_update_Click(object sender, EventArgs e)
     {
-        // The whole form is read and parsed here; a non-numeric amount throws before Insert. Id
-        // and the last field start at 0.
-        HuiKuangInfo info = new HuiKuangInfo(0, int.Parse(Session["userId"].ToString()), Session["user"].ToString(), double.Parse(tb_jine.Text.ToString()), ddl_bankType.SelectedValue, tb_tradeNo.Text.ToString(), tb_remark.Text.ToString(), DateTime.Now, 0);
+        // The whole form is read here; a non-numeric amount is refused before Insert. Id and the
+        // last field start at 0.
+        double jine;
+        if (!double.TryParse(tb_jine.Text, out jine))
+        {
+            this.Page.ClientScript.RegisterStartupScript(this.GetType(), "Ok", "alert('金额格式错误，金额必须为数字！');", true);
+            return;
+        }
+        HuiKuangInfo info = new HuiKuangInfo(0, int.Parse(Session["userId"].ToString()), Session["user"].ToString(), jine, ddl_bankType.SelectedValue, tb_tradeNo.Text.ToString(), tb_remark.Text.ToString(), DateTime.Now, 0);
         info.Insert();
         // Rebinding after Insert puts the new report at the top, since rows are ordered newest
         // first.

@@ -43,6 +43,16 @@ public partial class admin_BuDanList : BasePage_Admin
 
         System.Data.OleDb.OleDbConnection conn = db.ReturnConn();
         System.Data.OleDb.OleDbCommand cmd = conn.CreateCommand();
+        // The order is claimed before anything is credited, so a second confirmation of the same
+        // row, at the same time or after an error midway, finds it taken and credits nothing.
+        cmd.CommandText = "update budan set flag=1 where flag=0 and id=?";
+        cmd.Parameters.AddWithValue("@id", budanInfo.Id);
+        if (cmd.ExecuteNonQuery() == 0)
+        {
+            conn.Close();
+            return;
+        }
+        cmd.Parameters.Clear();
         // Every later step reads member.SetMealId as the count before this order, because the
         // in-memory object is not refreshed after this update. The bonus ranges and the addCount
         // loop all rely on that old value.
@@ -348,10 +358,10 @@ public partial class admin_BuDanList : BasePage_Admin
                 addJiangJin(cmd, int.Parse(ds[i]["Id"].ToString()), ds[i]["username"].ToString(), member.Id, member.UserName, "金级分红",
                     double.Parse(ds[i]["b3"].ToString()), "", datenow);
         }
-        // The order is marked done only after all credits are written. Nothing here runs as a
-        // transaction, so an exception in the middle leaves partial credits with flag still 0.
+        // The order was claimed at the start; it is marked done again once all credits are written.
         cmd.CommandText = "update budan set flag=1 where id=" + budanInfo.Id;
         cmd.ExecuteNonQuery();
+        conn.Close();
         BindData();
         Page.ClientScript.RegisterStartupScript(GetType(), "Ok", "alert('补单成功！');", true);
     }
@@ -378,8 +388,9 @@ public partial class admin_BuDanList : BasePage_Admin
     public int GetTuiJianJiang(int setMealId)
     {
         int jiang = 0;
-        // Only the exact counts 6, 11, 21 and 35 carry a value. Every other count maps to 0, so
-        // crossing a threshold without landing on it earns nothing.
+        // A count carries the value of the highest of 6, 11, 21 and 35 that it reaches, so an order
+        // that crosses a threshold without landing on it is paid too: 7 to 11 pays 1500 - 750.
+        setMealId = setMealId >= 35 ? 35 : setMealId >= 21 ? 21 : setMealId >= 11 ? 11 : setMealId >= 6 ? 6 : 0;
         switch (setMealId)
         {
             case 6:

@@ -6,7 +6,7 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 
-public partial class admin_JiangJinList : System.Web.UI.Page
+public partial class admin_JiangJinList : BasePage_Admin
 {
     Database db = new Database();
     protected void Page_Load(object sender, EventArgs e)
@@ -64,6 +64,7 @@ public partial class admin_JiangJinList : System.Web.UI.Page
     }
     protected void bt_search_Click(object sender, EventArgs e)
     {
+        Pager1.CurrentPageIndex = 1;
         BindData();
     }
     protected void gridview1_RowUpdating(object sender, GridViewUpdateEventArgs e)

@@ -104,8 +104,8 @@ public partial class admin_JieSuanEdit : System.Web.UI.Page
         HttpContext.Current.Response.Clear();
         Response.Buffer = true;
         Response.Charset = "GB2312";
-        Response.ContentEncoding = System.Text.Encoding.UTF7;
-        Response.AppendHeader("Content-Disposition", "attachment;filename=" + fileName + ".xls");
+        Response.ContentEncoding = System.Text.Encoding.GetEncoding("GB2312");
+        Response.AppendHeader("Content-Disposition", "attachment;filename*=UTF-8''" + Uri.EscapeDataString(fileName + ".xls"));
         System.IO.StringWriter tw = new System.IO.StringWriter();
         System.Web.UI.HtmlTextWriter hw = new System.Web.UI.HtmlTextWriter(tw);
         // The DataGrid renders an HTML table, which is sent as the .xls file body.
@@ -113,7 +113,6 @@ public partial class admin_JieSuanEdit : System.Web.UI.Page
         dgExport.DataSource = ds;
         dgExport.DataBind();
         dgExport.RenderControl(hw);
-        HttpContext.Current.Response.AddHeader("content-disposition", "attachment;filename=" + HttpUtility.UrlEncode(""));
         HttpContext.Current.Response.Write(tw.ToString());
         // Ends the response, so only the rendered table is sent and not the page markup.
         HttpContext.Current.Response.End();
@@ -138,6 +137,7 @@ public partial class admin_JieSuanEdit : System.Web.UI.Page
     }
     protected void bt_search_Click(object sender, EventArgs e)
     {
+        Pager1.CurrentPageIndex = 1;
         BindData();
     }
 }
