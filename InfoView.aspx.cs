@@ -39,12 +39,10 @@ public partial class InfoView : System.Web.UI.Page
         // A Pid of zero marks a top-level section, which is then shown as its own parent.
         if (modelSort.Pid != 0)
         {
-            int pid = modelSort.Pid;
-            InfoSortInfo modelPsort = InfoSortInfo.Read(pid);
+            InfoSortInfo modelPsort = InfoSortInfo.Read(modelSort.Pid);
             pSortName = modelPsort.SortName;
         }
 
-        StringBuilder strSql = new StringBuilder();
         // The table name comes from the section's module record, so each module keeps its text in
         // its own table keyed by sortId.
         OleDbDataReader dr = db.RunProcGetReader("select * from " + Utility.SQLString(ModuleListModel.ModuleTableName) + " where sortId=" + sortId + "");

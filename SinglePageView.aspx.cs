@@ -46,12 +46,10 @@ public partial class SinglePageView : System.Web.UI.Page
         // A top-level section, with Pid zero, is shown as its own parent.
         if (modelSort.Pid != 0)
         {
-            int pid = modelSort.Pid;
-            InfoSortInfo modelPsort = InfoSortInfo.Read(pid);
+            InfoSortInfo modelPsort = InfoSortInfo.Read(modelSort.Pid);
             pSortName = modelPsort.SortName;
         }
 
-        StringBuilder strSql = new StringBuilder();
         // Only the first row for the section is used; with no row, sortContent stays empty.
         OleDbDataReader dr = db.RunProcGetReader("select * from " + Utility.SQLString(ModuleListModel.ModuleTableName) + " where sortId=" + sortId + "");
         if (dr.Read())

@@ -31,10 +31,6 @@ public partial class admin_BuDanList : BasePage_Admin
         BuDanInfo budanInfo = BuDanInfo.Read((int)gridview1.DataKeys[e.RowIndex].Value);
 
         MemberInfo member = MemberInfo.Read(budanInfo.UserId);
-        // Both uplines are read before the flag check. Read is called even when the order has
-        // already been confirmed.
-        MemberInfo memberTui = MemberInfo.Read(member.TuiJianId);
-        MemberInfo memberGuan = MemberInfo.Read(member.GuanLiId);
 
         // A row that is already flagged returns before anything is written. This keeps a repeated
         // update on the same row from crediting the bonuses twice.
@@ -65,7 +61,6 @@ public partial class admin_BuDanList : BasePage_Admin
                 GetTuiJianJiang(member.SetMealId, member.SetMealId + budanInfo.DanShu), "推荐会员:" + member.UserName, datenow);
 
         // 奖励第二次受益人 开始
-        int userLevel = member.UserLevel;
         // UserPath and UserFenZhi must list the same number of comma-separated entries, index for
         // index. A shorter UserFenZhi makes pathArrFenZhi[p] throw.
         string[] pathArr = member.UserPath.TrimEnd(',').Split(',');

@@ -39,7 +39,7 @@ public partial class admin_ConfigSet : System.Web.UI.Page
             tb_fanHuanJiang.Text = sdr["fanHuanjiang"].ToString();
             tb_fenHongJiang.Text = sdr["fenHongjiang"].ToString();
             cb_close.Checked = sdr["isclose"].ToString() == "1";
-            tb_closeContent.Text = sdr["closecontent"].ToString().ToString();
+            tb_closeContent.Text = sdr["closecontent"].ToString();
         }
         sdr.Close();
         db.Dispose();

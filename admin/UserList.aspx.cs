@@ -55,11 +55,8 @@ public partial class admin_UserList : BasePage_Admin
     protected void gridview1_RowUpdating(object sender, GridViewUpdateEventArgs e)
     {
         DateTime addDate=DateTime.Now;
-        // Member, referrer and manager are all read before the status check, so a missing referrer
-        // or manager record surfaces here even for an already approved row.
         MemberInfo mi = MemberInfo.Read((int)gridview1.DataKeys[e.RowIndex].Value);
 
-        MemberInfo tjr=MemberInfo.Read(mi.TuiJianId);
         MemberInfo gl = MemberInfo.Read(mi.GuanLiId);
         // Returning early keeps a second approval of the same row from paying every bonus again.
         if (mi.Status == 1) { return; }

@@ -54,7 +54,7 @@ public partial class Vip_HuiKuan : BasePage_Vip
             this.Page.ClientScript.RegisterStartupScript(this.GetType(), "Ok", "alert('金额格式错误，金额必须为数字！');", true);
             return;
         }
-        HuiKuangInfo info = new HuiKuangInfo(0, int.Parse(Session["userId"].ToString()), Session["user"].ToString(), jine, ddl_bankType.SelectedValue, tb_tradeNo.Text.ToString(), tb_remark.Text.ToString(), DateTime.Now, 0);
+        HuiKuangInfo info = new HuiKuangInfo(0, int.Parse(Session["userId"].ToString()), Session["user"].ToString(), jine, ddl_bankType.SelectedValue, tb_tradeNo.Text, tb_remark.Text, DateTime.Now, 0);
         info.Insert();
         // Rebinding after Insert puts the new report at the top, since rows are ordered newest
         // first.

@@ -21,7 +21,7 @@ public partial class Vip_JiangJinList : BasePage_Vip
     }
     public void BindDropDownList()
     {
-        ddl_cate.DataSource = db.RunProcGetDataView("select jiangjinType from jiangjin group by jiangjinType"); ;
+        ddl_cate.DataSource = db.RunProcGetDataView("select jiangjinType from jiangjin group by jiangjinType");
         ddl_cate.DataTextField = "jiangjintype";
         ddl_cate.DataValueField = "jiangjintype";
         ddl_cate.DataBind();

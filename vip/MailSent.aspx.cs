@@ -16,8 +16,7 @@ public class Vip_MailSent : BasePage_Vip, System.Web.SessionState.IRequiresSessi
     public void BindData() {
         int recordCount = 0;
         this.gridview1.DataSource = db.RunProcGetDataView(("select * from MailBox where sender=\'" + (Utility.SQLString(this.Session["user"].ToString()) + "\' order by id desc")), (this.Pager1.PageSize * (this.Pager1.CurrentPageIndex - 1)), (this.Pager1.PageSize), ref recordCount);
-        string[] keynames = new string[1]{"id"};
-        this.gridview1.DataKeyNames = keynames;
+        this.gridview1.DataKeyNames = new string[] { "id" };
         this.gridview1.DataBind();
         this.Pager1.RecordCount = recordCount;
     }

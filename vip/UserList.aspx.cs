@@ -41,7 +41,6 @@ public partial class Vip_UserList : BasePage_Vip
         DateTime nowTime = DateTime.Now;//获得当前时间
 
         MemberInfo user = MemberInfo.Read((int)gridview1.DataKeys[e.RowIndex].Value);
-        MemberInfo recommader = MemberInfo.Read(user.TuiJianId);//直接介绍人
         MemberInfo layer = MemberInfo.Read(user.GuanLiId);//间接介绍人
         if (user.Status == 1)
         {
@@ -61,7 +60,6 @@ public partial class Vip_UserList : BasePage_Vip
             return;
         }
 
-        int levelId = user.UserLevel;
         string[] userPathIds = user.UserPath.TrimEnd(',').Split(',');
         string[] fenzhis = user.UserFenZhi.TrimEnd(',').Split(',');
         try
