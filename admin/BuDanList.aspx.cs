@@ -162,10 +162,10 @@ public partial class admin_BuDanList : BasePage_Admin
                 }
                 if (gold.Count > 0)
                 {
-                    int aa = 50;
+                    int score = 50;
                     if (silver.Count > 1)
-                        aa = 20;
-                    cmd.CommandText = "update Member set B1=B1+" + aa + " where id=" + gold[0]["id"].ToString();
+                        score = 20;
+                    cmd.CommandText = "update Member set B1=B1+" + score + " where id=" + gold[0]["id"].ToString();
                     cmd.ExecuteNonQuery();
                     if (silver.Count == 0)
                     {
@@ -185,22 +185,22 @@ public partial class admin_BuDanList : BasePage_Admin
                 }
                 if (diamond.Count > 0)
                 {
-                    int aa = 40;
+                    int score = 40;
                     // Each extra gold recipient takes 20 from the diamond share. With three golds
                     // the diamond member gets 40 - 20 - 20 = 0, and a zero-amount update still
                     // runs.
                     if (gold.Count > 1)
-                        aa = aa - 20;
+                        score = score - 20;
                     if (gold.Count > 2)
-                        aa = aa - 20;
-                    cmd.CommandText = "update Member set B1=B1+" + aa + " where id=" + diamond[0]["id"].ToString();
+                        score = score - 20;
+                    cmd.CommandText = "update Member set B1=B1+" + score + " where id=" + diamond[0]["id"].ToString();
                     cmd.ExecuteNonQuery();
                     if (gold.Count == 0)
                     {
-                        int bb = 50;
+                        int scoreJinPai = 50;
                         if (silver.Count > 1)
-                            bb = 20;
-                        cmd.CommandText = "update Member set B1=B1+" + bb + " where id=" + diamond[0]["id"].ToString();
+                            scoreJinPai = 20;
+                        cmd.CommandText = "update Member set B1=B1+" + scoreJinPai + " where id=" + diamond[0]["id"].ToString();
                         cmd.ExecuteNonQuery();
                         if (silver.Count == 0)
                         {
@@ -234,10 +234,10 @@ public partial class admin_BuDanList : BasePage_Admin
                 DataView gold = dstmetal.Tables["2"].DefaultView;
                 if (gold.Count > 0)
                 {
-                    int aa = 50;
+                    int score = 50;
                     if (silver.Count > 0)
-                        aa = 20;
-                    cmd.CommandText = "update Member set B1=B1+" + aa + " where id=" + gold[0]["id"].ToString();
+                        score = 20;
+                    cmd.CommandText = "update Member set B1=B1+" + score + " where id=" + gold[0]["id"].ToString();
                     cmd.ExecuteNonQuery();
                 }
                 if (gold.Count > 1)
@@ -257,12 +257,12 @@ public partial class admin_BuDanList : BasePage_Admin
                 DataView diamond = dstmetal.Tables["3"].DefaultView;
                 if (diamond.Count > 0)
                 {
-                    int aa = 40;
+                    int score = 40;
                     if (gold.Count > 1)
-                        aa = aa - 20;
+                        score = score - 20;
                     if (gold.Count > 2)
-                        aa = aa - 20;
-                    cmd.CommandText = "update Member set B1=B1+" + aa + " where id=" + diamond[0]["id"].ToString();
+                        score = score - 20;
+                    cmd.CommandText = "update Member set B1=B1+" + score + " where id=" + diamond[0]["id"].ToString();
                     cmd.ExecuteNonQuery();
                     if (gold.Count == 0)
                     {
@@ -310,12 +310,12 @@ public partial class admin_BuDanList : BasePage_Admin
                 DataView diamond = dstmetal.Tables["3"].DefaultView;
                 if (diamond.Count > 0)
                 {
-                    int aa = 40;
+                    int score = 40;
                     if (gold.Count > 0)
-                        aa = aa - 20;
+                        score = score - 20;
                     if (gold.Count > 1)
-                        aa = aa - 20;
-                    cmd.CommandText = "update Member set B1=B1+" + aa + " where id=" + diamond[0]["id"].ToString();
+                        score = score - 20;
+                    cmd.CommandText = "update Member set B1=B1+" + score + " where id=" + diamond[0]["id"].ToString();
                     cmd.ExecuteNonQuery();
                 }
                 diamond.Dispose();

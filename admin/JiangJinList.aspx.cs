@@ -35,21 +35,21 @@ public partial class admin_JiangJinList : BasePage_Admin
     }
     public void BindData()
     {
-        string t = " where 1=1";
+        string strWhere = " where 1=1";
         if (username.Text.Trim().Length > 0)
         {
-            t = t + " and username='" + Utility.SQLString(username.Text) + "'";
+            strWhere = strWhere + " and username='" + Utility.SQLString(username.Text) + "'";
         }
         if (ddl_cate.SelectedValue != "")
         {
-            t = t + " and jiangjinType='" + Utility.SQLString(ddl_cate.SelectedValue) + "'";
+            strWhere = strWhere + " and jiangjinType='" + Utility.SQLString(ddl_cate.SelectedValue) + "'";
         }
         int count = 0;
-        gridview1.DataSource = db.RunProcGetDataView("select * from jiangjin " + t + " order by adddate desc,id desc", (Pager1.PageSize * (Pager1.CurrentPageIndex - 1)), Pager1.PageSize, ref count);
+        gridview1.DataSource = db.RunProcGetDataView("select * from jiangjin " + strWhere + " order by adddate desc,id desc", (Pager1.PageSize * (Pager1.CurrentPageIndex - 1)), Pager1.PageSize, ref count);
         gridview1.DataKeyNames = new string[] { "id" };
         gridview1.DataBind();
         Pager1.RecordCount = count;
-        this.zongji.Text = "<font color=red>实际奖金总和：" + Math.Round(db.RunProcGetSum("select sum(shijiang) from jiangjin " + t), 2) + "元</font>";
+        this.zongji.Text = "<font color=red>实际奖金总和：" + Math.Round(db.RunProcGetSum("select sum(shijiang) from jiangjin " + strWhere), 2) + "元</font>";
     }
     protected void pager1_PageChanged(object src, EventArgs e)
     {

@@ -42,8 +42,8 @@ public partial class admin_JiangJinTotal : BasePage_Admin
         gridview1.DataBind();
         Pager1.RecordCount = totalRecord;
 
-        double totalshouxufei = db.RunProcGetSum("select sum(shijiang) from JiangJin " + strwhere);
-        lb_show.Text = "<font color=red>奖金总额：" + Math.Round(totalshouxufei, 2) + "</font>";
+        double totalShiJiang = db.RunProcGetSum("select sum(shijiang) from JiangJin " + strwhere);
+        lb_show.Text = "<font color=red>奖金总额：" + Math.Round(totalShiJiang, 2) + "</font>";
        
     }
 

@@ -45,13 +45,13 @@ public partial class admin_JieSuanEdit : System.Web.UI.Page
         if ((Request["id"] != null) && (Request["id"] != ""))
         {
             // int.Parse throws on an id that is not an integer.
-            IList<JieSuanDateInfo> jList_1 = JieSuanDateInfo.ReadList("where jiesuanId=" + int.Parse(Request["id"]));
-            if (jList_1.Count == 1)
+            IList<JieSuanDateInfo> jiesuans = JieSuanDateInfo.ReadList("where jiesuanId=" + int.Parse(Request["id"]));
+            if (jiesuans.Count == 1)
             {
-                lb_title.Text = "(第 <font color=red>" + jList_1[0].JieSuanId + "</font> 期 结算时间段为:" + jList_1[0].StartDate.ToShortDateString() + "至" + jList_1[0].EndDate.ToShortDateString() + ")";
+                lb_title.Text = "(第 <font color=red>" + jiesuans[0].JieSuanId + "</font> 期 结算时间段为:" + jiesuans[0].StartDate.ToShortDateString() + "至" + jiesuans[0].EndDate.ToShortDateString() + ")";
                 // Filters by the period id read back from JieSuanDate. If the id matches no
                 // period, or more than one, no period filter is added and all periods are listed.
-                strWhere += " and A.jieSuanId=" + jList_1[0].JieSuanId;
+                strWhere += " and A.jieSuanId=" + jiesuans[0].JieSuanId;
             }
         }
         if (tb_username.Text.Trim().Length > 0)
@@ -86,13 +86,13 @@ public partial class admin_JieSuanEdit : System.Web.UI.Page
         string _FileName = "动态奖金总账";
         if ((Request["id"] != null) && (Request["id"] != ""))
         {
-            IList<JieSuanDateInfo> jList_1 = JieSuanDateInfo.ReadList("where jiesuanId=" + int.Parse(Request["id"]));
-            if (jList_1.Count == 1)
+            IList<JieSuanDateInfo> jiesuans = JieSuanDateInfo.ReadList("where jiesuanId=" + int.Parse(Request["id"]));
+            if (jiesuans.Count == 1)
             {
                 // Like BindData, the period filter is added only when exactly one period matches.
                 // Otherwise the export covers all periods under the default file name.
-                strWhere += " and A.jieSuanId=" + jList_1[0].JieSuanId;
-                _FileName = "第" + jList_1[0].JieSuanId + "期(" + string.Format("{0:yyyy年MM月dd日}", jList_1[0].EndDate) + ")动态奖金";
+                strWhere += " and A.jieSuanId=" + jiesuans[0].JieSuanId;
+                _FileName = "第" + jiesuans[0].JieSuanId + "期(" + string.Format("{0:yyyy年MM月dd日}", jiesuans[0].EndDate) + ")动态奖金";
             }
         }
         DataSet xDs = db.RunProc("select B.username as 会员号,B.agencyName as 报单中心, B.truename as 开户名,B.kaihuBank as 开户行,B.kaihuAccount as 银行账号,B.kaihuAddress as 开户地址,A.zongjiang as 总奖, A.shijiang as 实发奖 from JieSuan as A,Member as B " + strWhere + " and A.userId=B.id order by A.id desc");

@@ -22,14 +22,14 @@ public partial class admin_MailList : System.Web.UI.Page
 
     public void BindData()
     {
-        int num = 0;
+        int count = 0;
         // Rows skipped are PageSize times the zero-based page; CurrentPageIndex starts at 1, so
-        // with PageSize 10, page 3 skips 20. The total count comes back through num so the pager
+        // with PageSize 10, page 3 skips 20. The total comes back through count so the pager
         // can size itself.
-        gridview1.DataSource = db.RunProcGetDataView("select * from MailBox where sender='系统管理员' order by id desc", Pager1.PageSize * (Pager1.CurrentPageIndex - 1), Pager1.PageSize, ref num);
+        gridview1.DataSource = db.RunProcGetDataView("select * from MailBox where sender='系统管理员' order by id desc", Pager1.PageSize * (Pager1.CurrentPageIndex - 1), Pager1.PageSize, ref count);
         gridview1.DataKeyNames = new string[] { "id" };
         gridview1.DataBind();
-        Pager1.RecordCount = num;
+        Pager1.RecordCount = count;
     }
 
     protected void gridview1_RowDeleting(object sender, GridViewDeleteEventArgs e)

@@ -76,7 +76,7 @@ public partial class admin_UserEdit : BasePage_Admin
             return;
 
         }
-        int guanliRen = list[0].Id;
+        int guanliId = list[0].Id;
 
         IList<MemberInfo> list2 = MemberInfo.ReadList(" where username='" + Utility.SQLString(tb_tuijianren.Text) + "'");
         if (list2.Count == 0)
@@ -85,7 +85,7 @@ public partial class admin_UserEdit : BasePage_Admin
             return;
         }
 
-        int tuijianRen = list2[0].Id;
+        int tuijianId = list2[0].Id;
 
         IList<MemberInfo> list3 = MemberInfo.ReadList(" where username='" + Utility.SQLString(tb_guanLiRen.Text) + "'");
         if (list3.Count == 1)
@@ -104,7 +104,7 @@ public partial class admin_UserEdit : BasePage_Admin
                 return;
             }
 
-            MemberInfo member = new MemberInfo(0, tb_username.Text.Trim(), tb_password.Text.Trim(),tb_passwordA.Text,tb_passwordB.Text, list3[0].UserPath + list3[0].Id + ",", list[0].UserFenZhi + fenzhi + ",", list3[0].UserLevel + 1, fenzhi, tuijianRen, list2[0].UserName, guanliRen, list[0].UserName, 0, "", int.Parse(ddl_setMeal.SelectedValue), tb_trueName.Text, tb_cardNo.Text, ddl_bankType.SelectedValue, tb_bankAddress.Text, tb_bankAccount.Text, tb_mobile.Text, "", tb_address.Text, dt, dt, 0, 0.0, 0.0, 0.0, 0.0, dt.Date, 0, 0, 0, 0, 0, 0, 1, tb_bankName.Text);
+            MemberInfo member = new MemberInfo(0, tb_username.Text.Trim(), tb_password.Text.Trim(),tb_passwordA.Text,tb_passwordB.Text, list3[0].UserPath + list3[0].Id + ",", list[0].UserFenZhi + fenzhi + ",", list3[0].UserLevel + 1, fenzhi, tuijianId, list2[0].UserName, guanliId, list[0].UserName, 0, "", int.Parse(ddl_setMeal.SelectedValue), tb_trueName.Text, tb_cardNo.Text, ddl_bankType.SelectedValue, tb_bankAddress.Text, tb_bankAccount.Text, tb_mobile.Text, "", tb_address.Text, dt, dt, 0, 0.0, 0.0, 0.0, 0.0, dt.Date, 0, 0, 0, 0, 0, 0, 1, tb_bankName.Text);
             member.Insert();
             this.Page.ClientScript.RegisterStartupScript(this.GetType(), "Ok", "alert('注册成功，请等待管理员审核！');", true);
 

@@ -96,15 +96,15 @@ public partial class admin_UserList : BasePage_Admin
 
         // ZhiJieJiang must hold at least three '|'-separated numbers, in the order silver, gold,
         // diamond; fewer entries throw when the manager has that rank.
-        string[] str = config.ZhiJieJiang.Split('|');
+        string[] zhijieJiang = config.ZhiJieJiang.Split('|');
         switch (gl.JiBie)
         {
             case 2: //银牌直属网点
-                zhiJie = double.Parse(str[0]); break;
+                zhiJie = double.Parse(zhijieJiang[0]); break;
             case 3: //金牌直属网点
-                zhiJie = double.Parse(str[1]); break;
+                zhiJie = double.Parse(zhijieJiang[1]); break;
             case 4: //钻石直属网点
-                zhiJie = double.Parse(str[2]); break;
+                zhiJie = double.Parse(zhijieJiang[2]); break;
             default: zhiJie = 0; break;
         }
 

@@ -30,14 +30,14 @@ public partial class Vip_message : BasePage_Vip
     {
       
 
-         int iRecordsProcessed = 0;
-        String strSwl = "select * from MailBox where receiver='" + Utility.SQLString(Session["user"].ToString()) + "' or isall=1 order by isall,id desc";
+         int count = 0;
+        String strSql = "select * from MailBox where receiver='" + Utility.SQLString(Session["user"].ToString()) + "' or isall=1 order by isall,id desc";
         // Skip is PageSize * (CurrentPageIndex - 1), so the pager is 1-based: page 3 at size 10
         // skips 20 rows. The total row count comes back through the ref value.
-        gridview1.DataSource = db.RunProcGetDataView(strSwl, Pager1.PageSize * (Pager1.CurrentPageIndex - 1), Pager1.PageSize, ref iRecordsProcessed);
+        gridview1.DataSource = db.RunProcGetDataView(strSql, Pager1.PageSize * (Pager1.CurrentPageIndex - 1), Pager1.PageSize, ref count);
         gridview1.DataKeyNames = new string[] { "id" };
         gridview1.DataBind();
-        Pager1.RecordCount = iRecordsProcessed;
+        Pager1.RecordCount = count;
 
 
     }
